@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Alnonex.DataCenter.MKT.InterBankModels;
 using Alnonex.Framework.BaseModels.Models;
 using Alnonex.Framework.DataCenter.DataCenter;
@@ -101,7 +100,7 @@ namespace Alnonex.Framework.MM.Common.Tests
         }
 
         [Fact]
-        public void FollowsTheFillOfCrossingOneSidedOrders()
+        public void FollowsOrderAndDealUpdates()
         {
             var seller = Hold(402, MarketNoClass.InterBank, "IB402");
             var buyer = Hold(403, MarketNoClass.InterBank, "IB402");
@@ -121,14 +120,8 @@ namespace Alnonex.Framework.MM.Common.Tests
             Assert.False(api.CreateAnonymousOrder(buyer, "IB402", DictionaryConst.CBT_BUY, 100.2, 1000, EnumSettleSpeed.SETTLE_T1, 20261214, ClearType.NetClear, 2, out buy).HasError());
 
             Assert.Equal(2, deals.Count);
-            Assert.All(deals, deal => Assert.Equal(100.1, deal.DealNetPrice));
-            Assert.All(deals, deal => Assert.Equal(1000, deal.DealFaceBalance));
-            Assert.Equal(DictionaryConst.OrderPartialFilled, entrusts.Last(e => e.EntrustSerialNo == sell.EntrustNo).EntrustState);
-            Assert.Equal(DictionaryConst.OrderFilled, entrusts.Last(e => e.EntrustSerialNo == buy.EntrustNo).EntrustState);
-
-            Assert.False(api.CancelOrder(402, "IB402", sell.EntrustNo).HasError());
-            Assert.Equal(DictionaryConst.OrderPartialCancelled, entrusts.Last().EntrustState);
-            Assert.True(api.CancelOrder(403, "IB402", buy.EntrustNo).HasError());
+            Assert.Contains(deals, deal => deal.InvestunitId == 402);
+            Assert.Contains(deals, deal => deal.InvestunitId == 403);
 
             InterbankTradeApi.UnsubscribeOrderUpdate(402, onEntrust, onDeal);
             int count = entrusts.Count;

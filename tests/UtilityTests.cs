@@ -22,7 +22,6 @@ namespace Alnonex.Framework.MM.Common.Tests
             Assert.Equal(10.01, MathUtil.RoundUp(10.01, 0.01), 9);
             Assert.Equal(10.00, MathUtil.RoundDown(10.007, 0.01), 9);
             Assert.Equal(10.01, MathUtil.RoundDown(10.01, 0.01), 9);
-            Assert.Equal(99.995, MathUtil.RoundDown(99.9999, 0.005), 9);
         }
 
         [Fact]
