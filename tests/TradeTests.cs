@@ -67,7 +67,7 @@ namespace Alnonex.Framework.MM.Common.Tests
         [InlineData(DictionaryConst.OrderCancelled, true)]
         [InlineData(DictionaryConst.OrderFilled, true)]
         [InlineData(DictionaryConst.OrderInvalid, true)]
-        [InlineData(DictionaryConst.OrderSubmitted, true)]
+        [InlineData(DictionaryConst.OrderSubmitted, false)]
         [InlineData(DictionaryConst.OrderPartialCancelled, true)]
         [InlineData(DictionaryConst.OrderPartialFilled, false)]
         [InlineData(DictionaryConst.OrderCancelling, false)]

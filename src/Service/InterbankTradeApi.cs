@@ -136,15 +136,14 @@ namespace Alnonex.Framework.MM.Common.Service
         }
 
         /// <summary>
-        /// Treats the cancelled, filled, invalid, partially cancelled and submitted states as
-        /// finished. Partially filled, pending and cancelling states are not finished.
+        /// Treats the cancelled, filled, invalid and partially cancelled states as finished.
+        /// Submitted, partially filled, pending and cancelling states are not finished.
         /// </summary>
         public bool IsFinishOrder(InterbankEntrustOrder order)
         {
             if (order.EntrustState == DictionaryConst.OrderCancelled ||
                 order.EntrustState == DictionaryConst.OrderFilled ||
                 order.EntrustState == DictionaryConst.OrderInvalid ||
-                order.EntrustState == DictionaryConst.OrderSubmitted ||
                 order.EntrustState == DictionaryConst.OrderPartialCancelled)
                 return true;
 
@@ -156,7 +155,6 @@ namespace Alnonex.Framework.MM.Common.Service
             if (order.EntrustState == DictionaryConst.OrderCancelled ||
                 order.EntrustState == DictionaryConst.OrderFilled ||
                 order.EntrustState == DictionaryConst.OrderInvalid ||
-                order.EntrustState == DictionaryConst.OrderSubmitted ||
                 order.EntrustState == DictionaryConst.OrderPartialCancelled)
                 return true;
 

@@ -69,7 +69,6 @@ namespace Alnonex.Framework.MM.Common.Service
             if (order.EntrustState == DictionaryConst.OrderCancelled ||
                 order.EntrustState == DictionaryConst.OrderFilled ||
                 order.EntrustState == DictionaryConst.OrderInvalid ||
-                order.EntrustState == DictionaryConst.OrderSubmitted ||
                 order.EntrustState == DictionaryConst.OrderPartialCancelled)
                 return true;
 

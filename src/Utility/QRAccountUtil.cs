@@ -50,8 +50,8 @@ namespace Alnonex.Framework.MM.Common.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MFundInfo GetFundById(int fundId)
         {
-            // This assumes the cached list is not null. It returns null when no fund has that id.
-            return GetFundIdList().Find(obj => obj.FundId == fundId);
+            // Returns null when the fund list could not be had or no fund has that id.
+            return GetFundIdList()?.Find(obj => obj.FundId == fundId);
         }
 
         /// <summary>
