@@ -25,12 +25,12 @@ namespace Alnonex.Framework.MM.Common.Service
         /// <param name="ExtsystemId"></param>
         /// <param name="entrustOrder"></param>
         /// <returns></returns>
-        public EntrustMsg CreateOrder(int InvestunitId, string HedgeFlag, string StockCode, string ExchanegNo, string direction, string openCloseFlag, double price, double size, int ExtsystemId, out EntrustOrder entrustOrder)
+        public EntrustMsg CreateOrder(int InvestunitId, string HedgeFlag, string StockCode, string ExchangeNo, string direction, string openCloseFlag, double price, double size, int ExtsystemId, out EntrustOrder entrustOrder)
         {
             // The out order is null when the call fails or when its single detail row has a
             // nonzero error number. If the result has no error but not exactly one detail row, the
             // order is kept without a batch or entrust number.
-            entrustOrder = GetEntrustOrder(InvestunitId, HedgeFlag, StockCode, ExchanegNo, direction, openCloseFlag, price, size, ExtsystemId);
+            entrustOrder = GetEntrustOrder(InvestunitId, HedgeFlag, StockCode, ExchangeNo, direction, openCloseFlag, price, size, ExtsystemId);
 
             EntrustMsg result = SelfDevelopment.BaseFunction.Trader.OrderEntrust(new List<MBasketEntrustEntity> { entrustOrder.order }, null, false);
             if (!result.HasError)
@@ -78,7 +78,7 @@ namespace Alnonex.Framework.MM.Common.Service
         /// <summary>
         /// Builds the request entity only. Nothing is sent from here.
         /// </summary>
-        private EntrustOrder GetEntrustOrder(int InvestunitId, string HedgeFlag, string StockCode, string ExchanegNo, string direction, string openCloseFlag, double price, double size, int ExtsystemId)
+        private EntrustOrder GetEntrustOrder(int InvestunitId, string HedgeFlag, string StockCode, string ExchangeNo, string direction, string openCloseFlag, double price, double size, int ExtsystemId)
         {
             MBasketEntrustEntity entity = new MBasketEntrustEntity();
 
@@ -90,7 +90,7 @@ namespace Alnonex.Framework.MM.Common.Service
 
             //委托属性
             entity.StockCode = StockCode;          //证券代码
-            entity.MarketNo = ExchanegNo;        //交易市场
+            entity.MarketNo = ExchangeNo;        //交易市场
             entity.EntrustDirection = direction;      //委托方向 
             // openCloseFlag uses the same code strings as BUY, SELL, LimitOrder and OrderPending,
             // and each value maps to a fixed pair of futures and close directions. Any other value

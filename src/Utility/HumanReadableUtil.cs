@@ -7,7 +7,7 @@ namespace Alnonex.Framework.MM.Common.Utility
     public class HumanReadableUtil
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetOrderReadableStr(int InvestunitId, string HedgeFlag, string StockCode, string ExchanegNo, string direction, string openCloseFlag, double price, double size)
+        public static string GetOrderReadableStr(int InvestunitId, string HedgeFlag, string StockCode, string ExchangeNo, string direction, string openCloseFlag, double price, double size)
         {
             // Format: "单元:<unit>,<direction><open/close>,<code>.<exchange> 价格:<price>,<size>".
             // HedgeFlag is accepted but not written. Price and size use the current culture's
@@ -19,7 +19,7 @@ namespace Alnonex.Framework.MM.Common.Utility
             str.Append(GetDirectionStr(direction));
             str.Append(GetOpenCloseFlagStr(openCloseFlag));
             str.Append(",");
-            str.Append(StockCode + "." + ExchanegNo);
+            str.Append(StockCode + "." + ExchangeNo);
             str.Append(" 价格:");
             str.Append(price);
             str.Append(",");

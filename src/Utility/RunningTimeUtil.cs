@@ -82,19 +82,19 @@ namespace Alnonex.Framework.MM.Common.Utility
             // Values outside normal clock ranges are not rejected: TimeSpan accepts hours above 23
             // by carrying them over into days.
             int hour = Int32.Parse(timeStr.Substring(0, 2));
-            int minite = Int32.Parse(timeStr.Substring(2, 2));
+            int minute = Int32.Parse(timeStr.Substring(2, 2));
             int second = Int32.Parse(timeStr.Substring(4, 2));
-            return new TimeSpan(hour, minite, second);
+            return new TimeSpan(hour, minute, second);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static DateTime GetDateTime(DateTime curDate, string timeStr)
         {
             int hour = Int32.Parse(timeStr.Substring(0, 2));
-            int minite = Int32.Parse(timeStr.Substring(2, 2));
+            int minute = Int32.Parse(timeStr.Substring(2, 2));
             int second = Int32.Parse(timeStr.Substring(4, 2));
             // Unlike TimeSpan, DateTime throws on an hour above 23 or a minute or second above 59.
-            return new DateTime(curDate.Year, curDate.Month, curDate.Day, hour, minite, second);
+            return new DateTime(curDate.Year, curDate.Month, curDate.Day, hour, minute, second);
         }
     }
 }
