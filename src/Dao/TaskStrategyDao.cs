@@ -34,10 +34,10 @@ namespace Alnonex.Framework.MM.Common.Dao
         /// Looks up one task by id through the list query; task is null when the query fails or
         /// finds nothing.
         /// </summary>
-        public ErrorInfo GetTask(int taskIdList, out TaskDataModel task)
+        public ErrorInfo GetTask(int taskId, out TaskDataModel task)
         {
             List<TaskDataModel> taskTmpList;
-            ErrorInfo error = MmDataService.GetTaskList(taskIdList.ToString(), "", ' ', ' ', out taskTmpList);
+            ErrorInfo error = MmDataService.GetTaskList(taskId.ToString(), "", ' ', ' ', out taskTmpList);
             // On an empty result the returned error may carry no error, so callers must also check
             // task for null.
             if (error.HasError() || taskTmpList.Count == 0)

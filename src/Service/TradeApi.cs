@@ -37,11 +37,11 @@ namespace Alnonex.Framework.MM.Common.Service
             {
                 if (result.EntrustDetailResultList.Count == 1)
                 {
-                    var collection = result.EntrustDetailResultList[0];
-                    if (collection.ErrorNo == 0)
+                    var detail = result.EntrustDetailResultList[0];
+                    if (detail.ErrorNo == 0)
                     {
-                        entrustOrder.BatchNo = collection.BatchNo;
-                        entrustOrder.EntrustNo = collection.EntrustNo;
+                        entrustOrder.BatchNo = detail.BatchNo;
+                        entrustOrder.EntrustNo = detail.EntrustNo;
                     }
                     else
                     {
