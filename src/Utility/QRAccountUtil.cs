@@ -137,13 +137,10 @@ namespace Alnonex.Framework.MM.Common.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ErrorInfo GetAccountInfoByStockCode(string stockCode, string marketNo, Char busiClass, out AccountInfoModel accountInfo)
         {           
-            // The service fills the account through a ref parameter, and the out parameter is
-            // copied from it afterwards. On failure the caller may get null and should check the
-            // returned error first.
-            Alnonex.Framework.Models.Model.AccountInfoModel info = null;          
-            var error = MmDataService.GetAccountInfoByStockCode(stockCode, marketNo, busiClass, ref info);
-            accountInfo = info;
-            return error;
+            // The service fills the account through a ref parameter. On failure the caller may get
+            // null and should check the returned error first.
+            accountInfo = null;
+            return MmDataService.GetAccountInfoByStockCode(stockCode, marketNo, busiClass, ref accountInfo);
         }
 
         /// <summary>
@@ -157,7 +154,7 @@ namespace Alnonex.Framework.MM.Common.Utility
             // The model is created before the call because the service fills the instance it is
             // given.
             accountInfo = new AccountInfoModel();
-            var errorInfo = Alnonex.DataCenter.MKT.Service.InterBankService.GeInterbankAccountInfo(groupId, accountInfo);
+            var errorInfo = InterBankService.GeInterbankAccountInfo(groupId, accountInfo);
             // InvestType is forced to '1' after the query, whatever the service returned and even
             // when it reports an error.
             accountInfo.InvestType = '1';
